@@ -1,5 +1,3 @@
-using LORLEVIK;
-using LORLEVIK.HRGen;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

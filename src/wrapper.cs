@@ -1,11 +1,14 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 
 public partial class Wrapper : Form
 {
@@ -32,16 +35,100 @@ public partial class Wrapper : Form
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void UpdateProgress(int currentFileProgress, int totalProgress, string fileName, string speed, string timeRemaining)
   {
+    this.progressBarCurrentFile.Value = currentFileProgress;
+    this.progressBarTotal.Value = totalProgress;
+    this.lblFile.Text = fileName;
+    this.lblSpeed.Text = speed;
+    this.lblTimeRemaining.Text = timeRemaining;
+  }
+
+  /// <summary>
+  /// Brings each listed file in localPath up to date, then restarts or closes. Any failure, such as
+  /// a list that can't be had, stays in lblStatus with the window open.
+  /// </summary>
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  private async void Wrapper_Load(object sender, EventArgs e)
+  {
+    this.dataUrl = ConfigurationManager.AppSettings["dataUrl"];
+    this.localPath = ConfigurationManager.AppSettings["localPath"];
+    this.httpClient = new HttpClient();
+    this.stopwatch = new Stopwatch();
+    bool replaced = false;
+    try
+    {
+      Wrapper.Producer producer = JsonConvert.DeserializeObject<Wrapper.Producer>(await this.httpClient.GetStringAsync(this.dataUrl));
+      this.totalFiles = producer.Files.Length;
+      Directory.CreateDirectory(this.localPath);
+      foreach (Wrapper.CustomerWatcherProperty file in producer.Files)
+      {
+        string path = Path.Combine(this.localPath, file.Name);
+        if (!File.Exists(path) || this.GetCRC32(path) != file.CRC32)
+        {
+          await this.DownloadFile(file.Name, path);
+          replaced = true;
+        }
+        this.downloadedFiles++;
+        this.UpdateProgress(100, this.downloadedFiles * 100 / this.totalFiles, file.Name, this.lblSpeed.Text, this.lblTimeRemaining.Text);
+      }
+    }
+    catch (Exception ex)
+    {
+      this.lblStatus.Text = ex.Message;
+      return;
+    }
+    if (this.chkRestart.Checked && replaced)
+      this.RestartApplication();
+    else
+      this.Close();
+  }
+
+  /// <summary>
+  /// Fetches the file of that name beside the list into path, showing its progress as it comes.
+  /// </summary>
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  private async Task DownloadFile(string name, string path)
+  {
+    this.stopwatch.Restart();
+    using (HttpResponseMessage response = await this.httpClient.GetAsync(new Uri(new Uri(this.dataUrl), name), HttpCompletionOption.ResponseHeadersRead))
+    using (Stream source = await response.EnsureSuccessStatusCode().Content.ReadAsStreamAsync())
+    using (FileStream target = File.Create(path))
+    {
+      long length = response.Content.Headers.ContentLength ?? 0;
+      long read = 0;
+      byte[] buffer = new byte[8192];
+      int count;
+      while ((count = await source.ReadAsync(buffer, 0, buffer.Length)) > 0)
+      {
+        await target.WriteAsync(buffer, 0, count);
+        read += count;
+        double speed = read / Math.Max(this.stopwatch.Elapsed.TotalSeconds, 0.001);
+        this.UpdateProgress(length > 0 ? (int) (read * 100 / length) : 100, this.downloadedFiles * 100 / this.totalFiles, name, $"{speed / 1024:F1} KB/s", $"{(length - read) / speed:F0} s");
+      }
+    }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  private void btnCancel_Click(object sender, EventArgs e)
+  {
+    this.httpClient.Dispose();
+    this.Close();
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void Form_MouseDown(object sender, MouseEventArgs e)
   {
+    this.mouseOffset = new Point(-e.X, -e.Y);
+    this.isMouseDown = true;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void Form_MouseMove(object sender, MouseEventArgs e)
   {
+    if (!this.isMouseDown)
+      return;
+    Point position = Control.MousePosition;
+    position.Offset(this.mouseOffset);
+    this.Location = position;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -62,6 +149,7 @@ public partial class Wrapper : Form
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void Form_MouseUp(object sender, MouseEventArgs e)
   {
+    this.isMouseDown = false;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]

@@ -34,7 +34,7 @@ namespace Piko2
         bool sort = true;
         /// <summary>
         /// Rebuilt on every UpdateTable and filled only inside the mode callback. It holds the same
-        /// codes, in the same order, as the rows added to listSource there.
+        /// codes, in the same order, as the rows added to websocketSource there.
         /// </summary>
         List<String> func_modes = new List<String>();
         /// <summary>
@@ -46,6 +46,7 @@ namespace Piko2
         {
             uiDataGridView1.DataSource = websocketSource;
             uiDataGridView2.DataSource = listSource;
+            uiDataGridView3.DataSource = listSource;
 
             Dictionary<String, String> dic = CodeStateService.GetAllValue("");
             programId = dic["id"];
@@ -103,7 +104,7 @@ namespace Piko2
                             if (!String.IsNullOrEmpty(data))
                             {
                                 func_modes.Add(data);
-                                listSource.Add(new { modeCode = data });
+                                websocketSource.Add(new { modeCode = data });
                             }
                         }
                     }));
@@ -200,6 +201,7 @@ namespace Piko2
         {
             if (listSource.Current is null || listSource.Current is null) return;
 
+            PostKnocksFlag(1);
         }
         /// <summary>
         /// Excel重置已读
@@ -210,11 +212,18 @@ namespace Piko2
             // funcModeId is uiTextBox1.Text, with uploadMode "knocks" and status 0.
             if (listSource.Current is null || listSource.Current is null) return;
 
+            PostKnocksFlag(0);
+        }
+        /// <summary>
+        /// Sends the knocks flag of the program in uiTextBox1 for both Excel buttons.
+        /// </summary>
+        private void PostKnocksFlag(int uploadStatus)
+        {
             CodeStateService.AsyncPost(new
             {
                 funcModeId = uiTextBox1.Text,
                 uploadMode = "knocks",
-                uploadStatus = 0,
+                uploadStatus = uploadStatus,
             }, "func/func/auth/func_inter_reset_msg", (obj) =>
             {
                 if (obj["code"].ToString() == "200")
@@ -327,6 +336,11 @@ namespace Piko2
                     }
                 }
             });
+        }
+
+        private void uiComboBox2_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            UpdateProcessData();
         }
 
         private void uiSymbolButton5_Click(object sender, EventArgs e)
@@ -932,6 +946,7 @@ namespace Piko2
             this.uiComboBox2.Location = new Point(100, 70);
             this.uiComboBox2.Name = "uiComboBox2";
             this.uiComboBox2.Size = new Size(200, 29);
+            this.uiComboBox2.SelectedIndexChanged += new EventHandler(this.uiComboBox2_SelectedIndexChanged);
             // 
             // uiSymbolButton1
             // 

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Piko2
+{
+    public sealed class KrPorter1 : Form
+    {
+    }
+}
