@@ -1,8 +1,9 @@
 #!/usr/bin/env python3
 """Stand-in for the program's server, which starts and stops connection processes on other
 machines and can't be had here. It answers the calls of src/Piko2/ItemCodeState.cs from the
-programs, processes and read flags of a data file, kept in memory while it runs, and serves the
-files of a folder over GET (the updater's list and files).
+programs, processes and read flags of a data file, kept in memory while it runs, logging each
+call and its JSON to stderr, and serves the files of a folder over GET (the updater's list and
+files).
 
     python3 stubs/server.py [port] [data file] [files folder]
 """
@@ -77,6 +78,7 @@ routes = {
 class Handler(SimpleHTTPRequestHandler):
     def do_POST(self):
         req = json.loads(self.rfile.read(int(self.headers.get("Content-Length", 0))) or b"{}")
+        self.log_message("%s %s", self.path, json.dumps(req))
         route = routes.get(self.path)
         body = json.dumps(route(req) if route else reply(404, "没有这个接口"), ensure_ascii=False).encode()
         self.send_response(200)

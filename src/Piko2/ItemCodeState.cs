@@ -51,7 +51,6 @@ namespace Piko2
             Dictionary<String, String> dic = CodeStateService.GetAllValue("");
             programId = dic["id"];
             UpdateTable(dic);
-            RefreshLcData();
             // Only data.lcPort is read from a 200 reply. If data or lcPort is absent, ToString on
             // the null token throws inside the Invoke.
             CodeStateService.IpLinkAsync(new { id = programId }, "auth/auth/find_rel_lcHardware", (obj) =>
@@ -66,6 +65,8 @@ namespace Piko2
                 {
                     UIMessageBox.ShowError(obj["msg"].ToString());
                 }
+                // Started once lcPort is known, since RefreshLcPort matches the processes to it.
+                RefreshLcData();
             });
 
         }
