@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Contexts;
@@ -42,8 +43,11 @@ namespace TotalAnalyse_Slayed
         /// Null until assigned. GetPatternCurrentStreak reads it without a null check.
         /// </summary>
         public List<DatabaseInterpreterContainer> Rounds { [MethodImpl(MethodImplOptions.NoInlining)] get { return _rounds; } [MethodImpl(MethodImplOptions.NoInlining)] set { _rounds = value; } }
-        public int WinCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } }
-        public int LoseCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } }
-        public double WinRatio { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } }
+        /// <summary>
+        /// Result "1" is a win and "0" a loss; "X" is neither. WinRatio is 0 with no wins or losses.
+        /// </summary>
+        public int WinCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return _rounds.Count(r => r.Result == "1"); } }
+        public int LoseCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return _rounds.Count(r => r.Result == "0"); } }
+        public double WinRatio { [MethodImpl(MethodImplOptions.NoInlining)] get { return WinCount + LoseCount == 0 ? 0 : (double)WinCount / (WinCount + LoseCount); } }
     }
 }

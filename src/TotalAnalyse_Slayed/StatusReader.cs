@@ -98,15 +98,48 @@ namespace TotalAnalyse_Slayed
 
     class Connection
     {
-        private List<byte> _messageBuffer;
+        private List<byte> _messageBuffer = new List<byte>();
 
         #region public methods
+        /// <summary>
+        /// Gathers the first length bytes of data and returns the text of the next whole text frame
+        /// that the buffer holds, dropping other frames; null while no text frame is whole.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ProcessFrame(byte[] data, int length)
         {
-            if (PrepareExpression())
+            _messageBuffer.AddRange(new ArraySegment<byte>(data, 0, length));
+            while (PrepareExpression() && _messageBuffer.Count >= 2)
             {
-                return null;
+                bool masked = (_messageBuffer[1] & 0x80) != 0;
+                long payloadLength = _messageBuffer[1] & 0x7F;
+                int offset = 2;
+                if (payloadLength == 126)
+                {
+                    if (_messageBuffer.Count < 4) return null;
+                    payloadLength = _messageBuffer[2] << 8 | _messageBuffer[3];
+                    offset = 4;
+                }
+                else if (payloadLength == 127)
+                {
+                    if (_messageBuffer.Count < 10) return null;
+                    payloadLength = 0;
+                    for (int i = 2; i < 10; i++)
+                        payloadLength = payloadLength << 8 | _messageBuffer[i];
+                    offset = 10;
+                }
+                int payloadStart = offset + (masked ? 4 : 0);
+                if (_messageBuffer.Count < payloadStart + payloadLength) return null;
+
+                byte[] payload = _messageBuffer.GetRange(payloadStart, (int)payloadLength).ToArray();
+                if (masked)
+                {
+                    for (int i = 0; i < payload.Length; i++)
+                        payload[i] ^= _messageBuffer[offset + i % 4];
+                }
+                bool text = (_messageBuffer[0] & 0x0F) == 1;
+                _messageBuffer.RemoveRange(0, payloadStart + (int)payloadLength);
+                if (text) return System.Text.Encoding.UTF8.GetString(payload);
             }
             return null;
         }
@@ -207,8 +240,8 @@ namespace TotalAnalyse_Slayed
         }
     }
     /// <summary>
-    /// IAsyncResult handed out by Observer.BeginWrite. IsCompleted reads true and AsyncWaitHandle
-    /// is null from the start, so callers cannot wait on it and must rely on the callback.
+    /// IAsyncResult handed out by Observer.BeginWrite. IsCompleted turns true, and AsyncWaitHandle
+    /// is set, once SetCompleted or SetError runs.
     /// </summary>
     class InitializerPrototypeFilter : IAsyncResult
     {
@@ -219,15 +252,15 @@ namespace TotalAnalyse_Slayed
         private Exception exception;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public InitializerPrototypeFilter(object state) { }
-        public int BytesRead { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-        public Exception Exception { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } [MethodImpl(MethodImplOptions.NoInlining)] private set { } }
+        public InitializerPrototypeFilter(object state) { _state = state; _waitHandle = new ManualResetEvent(false); }
+        public int BytesRead { [MethodImpl(MethodImplOptions.NoInlining)] get { return bytesRead; } [MethodImpl(MethodImplOptions.NoInlining)] set { bytesRead = value; } }
+        public Exception Exception { [MethodImpl(MethodImplOptions.NoInlining)] get { return exception; } [MethodImpl(MethodImplOptions.NoInlining)] private set { exception = value; } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)] public void SetCompleted() { }
-        [MethodImpl(MethodImplOptions.NoInlining)] public void SetError(Exception error) { }
-        public object AsyncState { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
-        public WaitHandle AsyncWaitHandle { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+        [MethodImpl(MethodImplOptions.NoInlining)] public void SetCompleted() { _isCompleted = true; _waitHandle.Set(); }
+        [MethodImpl(MethodImplOptions.NoInlining)] public void SetError(Exception error) { Exception = error; SetCompleted(); }
+        public object AsyncState { [MethodImpl(MethodImplOptions.NoInlining)] get { return _state; } }
+        public WaitHandle AsyncWaitHandle { [MethodImpl(MethodImplOptions.NoInlining)] get { return _waitHandle; } }
         public bool CompletedSynchronously { [MethodImpl(MethodImplOptions.NoInlining)] get { return true; } }
-        public bool IsCompleted { [MethodImpl(MethodImplOptions.NoInlining)] get { return true; } }
+        public bool IsCompleted { [MethodImpl(MethodImplOptions.NoInlining)] get { return _isCompleted; } }
     }
 }
