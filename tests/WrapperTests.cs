@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -42,7 +43,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void An_unreachable_list_shows_in_the_status_and_the_window_stays()
+        public void An_unreachable_list_shows_in_the_status_until_cancel_closes_the_window()
         {
             using (var window = new Wrapper())
             {
@@ -50,6 +51,26 @@ namespace Security.Tests
                 Ui.Show(window);
                 Ui.Until(() => status.Text != "正在检查更新");
                 Assert.False(window.IsDisposed);
+                Ui.Get<Button>(window, "btnCancel").PerformClick();
+                Assert.True(window.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void Dragging_moves_the_borderless_window_with_the_pointer()
+        {
+            using (var window = new Wrapper())
+            {
+                Ui.Show(window);
+                Ui.Call(window, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 20, 0));
+                Ui.Call(window, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 10, 20, 0));
+                Point expected = Control.MousePosition;
+                expected.Offset(-10, -20);
+                Assert.Equal(expected, window.Location);
+                Ui.Call(window, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 20, 0));
+                window.Location = Point.Empty;
+                Ui.Call(window, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 20, 0));
+                Assert.Equal(Point.Empty, window.Location);
             }
         }
 
