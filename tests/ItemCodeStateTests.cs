@@ -80,8 +80,6 @@ namespace Security.Tests
             using (var server = new StandInServer())
             using (var window = Open())
             {
-                var modes = Ui.Get<UIDataGridView>(window, "uiDataGridView1");
-                modes.CurrentCell = modes.Rows[0].Cells[1];
                 Click(window, "uiSymbolButton2", "MessageBoxForm:Success");
                 Click(window, "uiSymbolButton1", "MessageBoxForm:Success");
                 Click(window, "uiSymbolButton3", "MessageBoxForm:Success");
@@ -90,6 +88,22 @@ namespace Security.Tests
                 Assert.True(server.Logged(ResetMsg + "{\"funcModeId\": \"SF1001\", \"uploadMode\": \"websocket\", \"uploadStatus\": 0}"));
                 Assert.True(server.Logged(ResetMsg + "{\"funcModeId\": \"SF1001\", \"uploadMode\": \"knocks\", \"uploadStatus\": 0}"));
                 Assert.True(server.Logged(ResetMsg + "{\"funcModeId\": \"SF1001\", \"uploadMode\": \"knocks\", \"uploadStatus\": 1}"));
+            }
+        }
+
+        [Fact]
+        public void A_mode_header_click_sorts_the_codes_up_then_down_and_the_read_header_keeps_them()
+        {
+            using (new StandInServer())
+            using (var window = Open())
+            {
+                var modes = Ui.Get<UIDataGridView>(window, "uiDataGridView1");
+                var click = typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (var (column, codes) in new[] { (1, "M100 M200 M300"), (1, "M300 M200 M100"), (0, "M300 M200 M100") })
+                {
+                    click.Invoke(modes, new object[] { new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                    Assert.Equal(codes.Split(' '), Column(window, "uiDataGridView1", 1));
+                }
             }
         }
 

@@ -25,7 +25,33 @@ namespace Piko2
         /// when looking up its related lcHardware port.
         /// </summary>
         private String programId = "";
-        BindingSource websocketSource = new BindingSource();
+        BindingSource websocketSource = new BindingSource(new SortableList(), null);
+        /// <summary>
+        /// The list under websocketSource, so that a header click can sort the bound modeCode column.
+        /// </summary>
+        class SortableList : BindingList<object>
+        {
+            public SortableList()
+            {
+                AllowNew = false;
+            }
+
+            protected override bool SupportsSortingCore
+            {
+                get { return true; }
+            }
+
+            protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
+            {
+                List<object> sorted = (direction == ListSortDirection.Ascending ? Items.OrderBy(prop.GetValue) : Items.OrderByDescending(prop.GetValue)).ToList();
+                Items.Clear();
+                foreach (object item in sorted)
+                {
+                    Items.Add(item);
+                }
+                OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+            }
+        }
         BindingSource listSource = new BindingSource();
         /// <summary>
         /// One flag shared by all columns: true means the next header click sorts ascending.
@@ -264,7 +290,7 @@ namespace Piko2
 
             // Only the exact cell text 是 gives "1"; any other value gives "0". The status goes out
             // as a JSON string here, while the reset handlers send the number 0.
-            String uploadStatus = (uiDataGridView1.CurrentCell.Value.ToString() == "是" ? "1" : "0");
+            String uploadStatus = (Convert.ToString(uiDataGridView1.CurrentCell.Value) == "是" ? "1" : "0");
             CodeStateService.AsyncPost(new
             {
                 funcModeId = uiTextBox1.Text,
@@ -758,10 +784,12 @@ namespace Piko2
 
 
         /// <summary>
-        /// The direction alternates per click, regardless of which header was clicked.
+        /// The direction alternates per click, regardless of which header was clicked. The 已读
+        /// column is bound to nothing, so there is nothing to sort it by and Sort would throw.
         /// </summary>
         private void uiDataGridView1_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (String.IsNullOrEmpty(uiDataGridView1.Columns[e.ColumnIndex].DataPropertyName)) return;
             if (sort == true)
             {
                 uiDataGridView1.Sort(uiDataGridView1.Columns[e.ColumnIndex], System.ComponentModel.ListSortDirection.Ascending);
