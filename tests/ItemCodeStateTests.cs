@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Piko2;
 using Sunny.UI;
@@ -62,8 +61,7 @@ namespace Security.Tests
                 foreach (int row in new[] { 0, 1 })
                 {
                     processes.CurrentCell = processes.Rows[row].Cells[0];
-                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(processes, new object[] { new DataGridViewCellEventArgs(0, row) });
+                    Ui.Call(processes, "OnCellClick", new DataGridViewCellEventArgs(0, row));
                     Ui.Until(() => Ui.Modals.Count == row + 1);
                 }
                 Assert.Equal(new[] { "MessageBoxForm:Success", "MessageBoxForm:Success" }, Ui.Modals);
@@ -98,10 +96,9 @@ namespace Security.Tests
             using (var window = Open())
             {
                 var modes = Ui.Get<UIDataGridView>(window, "uiDataGridView1");
-                var click = typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (var (column, codes) in new[] { (1, "M100 M200 M300"), (1, "M300 M200 M100"), (0, "M300 M200 M100") })
                 {
-                    click.Invoke(modes, new object[] { new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                    Ui.Call(modes, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                     Assert.Equal(codes.Split(' '), Column(window, "uiDataGridView1", 1));
                 }
             }

@@ -110,13 +110,7 @@ namespace Security.Tests
             Process server = Run($"s_server -accept {port} -www -cert {cert} -key {key} -servername localhost -servername_fatal -cert2 {cert} -key2 {key}");
             try
             {
-                TcpClient client = null;
-                Ui.Until(() =>
-                {
-                    try { client = new TcpClient("127.0.0.1", port); return true; }
-                    catch (SocketException) { return false; }
-                });
-                using (client)
+                using (TcpClient client = Ui.Connect(port))
                 {
                     IntPtr ctx = StatusTagReader.SSL_CTX_new(StatusTagReader.TLS_client_method());
                     IntPtr ssl = StatusTagReader.SSL_new(ctx);

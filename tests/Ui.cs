@@ -62,6 +62,18 @@ namespace Security.Tests
         public static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
 
+        /// <summary>Connects to the port on this machine once something listens there.</summary>
+        public static TcpClient Connect(int port)
+        {
+            TcpClient client = null;
+            Until(() =>
+            {
+                try { client = new TcpClient("127.0.0.1", port); return true; }
+                catch (SocketException) { return false; }
+            });
+            return client;
+        }
+
         private static string FindRoot(string dir) =>
             File.Exists(Path.Combine(dir, "stubs", "server.py")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd('/')));
     }
@@ -90,11 +102,7 @@ namespace Security.Tests
             });
             process.ErrorDataReceived += (sender, e) => { lock (Log) Log.Add(e.Data); };
             process.BeginErrorReadLine();
-            Ui.Until(() =>
-            {
-                try { using (new TcpClient("127.0.0.1", Port)) return true; }
-                catch (SocketException) { return false; }
-            });
+            Ui.Connect(Port).Dispose();
         }
 
         public bool Logged(string line)

@@ -48,6 +48,6 @@ namespace TotalAnalyse_Slayed
         /// </summary>
         public int WinCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return _rounds.Count(r => r.Result == "1"); } }
         public int LoseCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return _rounds.Count(r => r.Result == "0"); } }
-        public double WinRatio { [MethodImpl(MethodImplOptions.NoInlining)] get { return WinCount + LoseCount == 0 ? 0 : (double)WinCount / (WinCount + LoseCount); } }
+        public double WinRatio { [MethodImpl(MethodImplOptions.NoInlining)] get { int wins = WinCount, decided = wins + LoseCount; return decided == 0 ? 0 : (double)wins / decided; } }
     }
 }
