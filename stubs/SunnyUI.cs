@@ -31,9 +31,6 @@ namespace Sunny.UI
             get => base.DropDownStyle == ComboBoxStyle.DropDownList ? UIDropDownStyle.DropDownList : UIDropDownStyle.DropDown;
             set => base.DropDownStyle = value == UIDropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
         }
-
-        // Mono gives null here while the box holds Items and has no DataSource; the chosen item is meant.
-        public new object SelectedValue => DataSource == null ? SelectedItem : base.SelectedValue;
     }
 
     /// <summary>

@@ -428,7 +428,7 @@ namespace Piko2
                                 // Any value other than 启动 or 停止, null included, falls to default
                                 // and keeps every row. Under either filter, 无消费者 and empty-state
                                 // rows are hidden.
-                                switch (uiComboBox2.SelectedValue)
+                                switch (uiComboBox2.SelectedItem)
                                 {
 
                                     case "启动":
@@ -654,13 +654,13 @@ namespace Piko2
                         {
                             uiLabel9.Text = "连接进程  共" + obj["data"].Count() + "条";
                             listSource.Clear();
+                            // Rows shown so far.
                             int index = 0;
-                            // 1-based position among all returned items. It stays 1, the first
-                            // row, when nothing matches.
+                            // 1-based position among the rows shown. It stays 1, the first row,
+                            // when nothing shown matches.
                             int lcIndex = 1;
                             foreach (JObject item in obj["data"])
                             {
-                                index++;
                                 Console.WriteLine(item["currListeners"]);
                                 string state = "";
                                 if (item["currListeners"].ToString() == "0")
@@ -676,13 +676,7 @@ namespace Piko2
                                     state = "启动";
                                 }
                                 Console.WriteLine(item);
-                                // Exact string comparison with url. If several items match, the
-                                // last one wins.
-                                if (lcPort == item["url"].ToString())
-                                {
-                                    lcIndex = index;
-                                }
-                                switch (uiComboBox2.SelectedValue)
+                                switch (uiComboBox2.SelectedItem)
                                 {
 
                                     case "启动":
@@ -753,10 +747,17 @@ namespace Piko2
                                         });
                                         break;
                                 }
+                                // Exact string comparison with url, for an item that the state
+                                // filter has just shown. If several rows match, the last one wins.
+                                if (listSource.Count > index && lcPort == item["url"].ToString())
+                                {
+                                    lcIndex = listSource.Count;
+                                }
+                                index = listSource.Count;
                             }
                             // Both bounds must hold, because column 2 of that row is selected. For
-                            // example, a match at the 4th item selects row 3, cell 2; with no rows
-                            // nothing is selected.
+                            // example, a match on the 4th row shown selects row 3, cell 2; with no
+                            // rows nothing is selected.
                             if (lcIndex - 1 < uiDataGridView3.Rows.Count && uiDataGridView3.Columns.Count > 2)
                             {
                                 uiDataGridView3.CurrentCell = uiDataGridView3.Rows[lcIndex - 1].Cells[2];
