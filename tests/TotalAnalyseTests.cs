@@ -119,8 +119,10 @@ namespace Security.Tests
                     Assert.Equal(1, StatusTagReader.SSL_connect(ssl));
 
                     byte[] request = Encoding.ASCII.GetBytes("GET / HTTP/1.0\r\n\r\n");
-                    IAsyncResult written = new Observer(client, ssl, ctx).BeginWrite(request, 0, request.Length, null, null);
-                    Assert.True(written.AsyncWaitHandle.WaitOne(5000));
+                    var observer = new Observer(client, ssl, ctx);
+                    IAsyncResult written = observer.BeginWrite(request, 0, request.Length, null, null);
+                    Assert.False(written.CompletedSynchronously);
+                    observer.EndWrite(written);
                     Assert.True(written.IsCompleted);
                     string head = AttrParserException.ReadUntilDoubleCRLF(ssl);
                     Assert.StartsWith("HTTP/1.0 200 ok\r\n", head);
@@ -132,6 +134,32 @@ namespace Security.Tests
             finally
             {
                 server.Kill();
+            }
+        }
+
+        [Fact]
+        public void Writing_and_reading_after_the_peer_closed_end_in_errors()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (TcpClient client = Ui.Connect(((IPEndPoint)listener.LocalEndpoint).Port))
+            {
+                listener.AcceptTcpClient().Close();
+                listener.Stop();
+                IntPtr ctx = StatusTagReader.SSL_CTX_new(StatusTagReader.TLS_client_method());
+                IntPtr ssl = StatusTagReader.SSL_new(ctx);
+                StatusTagReader.SSL_set_fd(ssl, (int)client.Client.Handle);
+                Assert.NotEqual(1, StatusTagReader.SSL_connect(ssl));
+
+                var observer = new Observer(client, ssl, ctx);
+                byte[] request = Encoding.ASCII.GetBytes("GET / HTTP/1.0\r\n\r\n");
+                IAsyncResult written = observer.BeginWrite(request, 0, request.Length, null, null);
+                Assert.Throws<IOException>(() => observer.EndWrite(written));
+                var read = System.Threading.Tasks.Task.Run(() => AttrParserException.ReadUntilDoubleCRLF(ssl));
+                Assert.Throws<AggregateException>(() => read.Wait(5000));
+                Assert.IsType<IOException>(read.Exception.InnerException);
+                StatusTagReader.SSL_free(ssl);
+                StatusTagReader.SSL_CTX_free(ctx);
             }
         }
     }

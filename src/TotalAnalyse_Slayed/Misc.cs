@@ -2,6 +2,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Contexts;
@@ -190,7 +191,7 @@ namespace TotalAnalyse_Slayed
         /// <summary>
         /// Reads one byte at a time so nothing past the header terminator is consumed. It stops
         /// after two CR and two LF bytes with no other byte between them. The result includes the
-        /// terminator.
+        /// terminator. A failed read, or the peer closing first, throws an IOException.
         /// </summary>
         public static string ReadUntilDoubleCRLF(IntPtr ssl)
         {
@@ -203,18 +204,17 @@ namespace TotalAnalyse_Slayed
                 int cr = 0, lf = 0;
                 while (cr < 2 || lf < 2)
                 {
-                    // A fresh buffer each pass, so a failed read leaves a zero byte rather than
-                    // the previous one.
+                    // A fresh buffer each pass.
                     readBuffer = new byte[1];
                     if (EnableExpression())
                     {
                         // read size is 1. each time read a single byte.
                         var readByte = StatusTagReader.SSL_read(ssl, readBuffer, 1);
 
-                        // A return of 0 retries without appending. A negative return falls
-                        // through, appending the zero byte and resetting the counters.
-                        if (readByte == 0)
-                            continue;
+                        // A return of 0 or less means the read failed or the peer closed, so the
+                        // terminator can no longer come.
+                        if (readByte <= 0)
+                            throw new IOException("SSL_read failed before the header ended: " + readByte);
                     }
                     if (readBuffer[0] == CR)
                         cr++;

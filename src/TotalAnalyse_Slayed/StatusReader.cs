@@ -180,7 +180,8 @@ namespace TotalAnalyse_Slayed
 
         /// <summary>
         /// offset and cancellationToken are not passed on. SafeSslWrite sends from index 0, so
-        /// callers must pass offset 0.
+        /// callers must pass offset 0. A write that SSL_write reports as failed faults the task
+        /// with an IOException.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override async Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
@@ -188,7 +189,8 @@ namespace TotalAnalyse_Slayed
             // Task.Run moves the blocking native write off the caller's thread.
             await Task.Run(() =>
             {
-                StatusTagReader.SafeSslWrite(_ssl, buffer, count);
+                if (StatusTagReader.SafeSslWrite(_ssl, buffer, count) <= 0)
+                    throw new IOException("SSL_write failed");
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)] public override int Read(byte[] buffer, int offset, int count) => 0;
@@ -197,28 +199,47 @@ namespace TotalAnalyse_Slayed
         [MethodImpl(MethodImplOptions.NoInlining)] public override int EndRead(IAsyncResult asyncResult) => 0;
         /// <summary>
         /// Each call starts its own thread. The callback receives the returned result object once
-        /// the write task finishes.
+        /// the write task finishes; a failed write is kept as its Exception, which EndWrite throws.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] public override IAsyncResult BeginWrite(byte[] buffer, int offset, int count, AsyncCallback callback, object state)
         {
-            var result = new InitializerPrototypeFilter(null);
+            var result = new InitializerPrototypeFilter(state);
             var args = new { stream = this, buffer = buffer, offset = offset, count = count, callback = callback, asyncResult = result };
             // OnCompleted only registers the continuation, so the thread ends without waiting for
             // the write.
-            var th = new Thread(() => args.stream.WriteAsync(args.buffer, args.offset, args.count, CancellationToken.None)
-                .ConfigureAwait(false)
-                .GetAwaiter()
-                .OnCompleted(() => {
-                    args.asyncResult.SetCompleted(); // Signal that the async operation is complete
+            var th = new Thread(() =>
+            {
+                var awaiter = args.stream.WriteAsync(args.buffer, args.offset, args.count, CancellationToken.None)
+                    .ConfigureAwait(false)
+                    .GetAwaiter();
+                awaiter.OnCompleted(() => {
+                    try
+                    {
+                        awaiter.GetResult();
+                        args.asyncResult.SetCompleted(); // Signal that the async operation is complete
+                    }
+                    catch (Exception error)
+                    {
+                        args.asyncResult.SetError(error); // Signal that it completed with this error
+                    }
                     args.callback?.Invoke(args.asyncResult); // Invoke the callback function if provided
-                }));
+                });
+            });
             th.Start();
             return args.asyncResult;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] public override void EndWrite(IAsyncResult asyncResult) { }
+        /// <summary>
+        /// Waits until the write that BeginWrite started has finished, and throws its error if it failed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)] public override void EndWrite(IAsyncResult asyncResult)
+        {
+            asyncResult.AsyncWaitHandle.WaitOne();
+            Exception error = ((InitializerPrototypeFilter)asyncResult).Exception;
+            if (error != null) throw error;
+        }
         [MethodImpl(MethodImplOptions.NoInlining)] public override void Flush() { }
         public override bool CanRead {[MethodImpl(MethodImplOptions.NoInlining)] get => true; }
-        public override bool CanSeek {[MethodImpl(MethodImplOptions.NoInlining)] get => true; }
+        public override bool CanSeek {[MethodImpl(MethodImplOptions.NoInlining)] get => false; }
         public override bool CanWrite {[MethodImpl(MethodImplOptions.NoInlining)] get => true; }
         public override long Length {[MethodImpl(MethodImplOptions.NoInlining)] get => 0; }
         public override long Position {[MethodImpl(MethodImplOptions.NoInlining)] get => 0; 
@@ -260,7 +281,8 @@ namespace TotalAnalyse_Slayed
         [MethodImpl(MethodImplOptions.NoInlining)] public void SetError(Exception error) { Exception = error; SetCompleted(); }
         public object AsyncState { [MethodImpl(MethodImplOptions.NoInlining)] get { return _state; } }
         public WaitHandle AsyncWaitHandle { [MethodImpl(MethodImplOptions.NoInlining)] get { return _waitHandle; } }
-        public bool CompletedSynchronously { [MethodImpl(MethodImplOptions.NoInlining)] get { return true; } }
+        // BeginWrite always writes on its own thread.
+        public bool CompletedSynchronously { [MethodImpl(MethodImplOptions.NoInlining)] get { return false; } }
         public bool IsCompleted { [MethodImpl(MethodImplOptions.NoInlining)] get { return _isCompleted; } }
     }
 }
