@@ -104,7 +104,7 @@ namespace Piko2
         private void UpdateTable(Dictionary<String, String> dic)
         {
             // This decoded value is what all the reset buttons later send as funcModeId.
-            uiTextBox1.Text = CodeStateService.Decode(dic["sfproid"].ToString());
+            uiTextBox1.Text = CodeStateService.Decode(dic["sfproid"]);
             func_modes = new List<String>();
             websocketSource.Clear();
             listSource.Clear();
@@ -112,7 +112,7 @@ namespace Piko2
             // would not be requested.
             CodeStateService.AsyncPost(new
             {
-                foundProgramId = dic["sfproid"].ToString(),
+                foundProgramId = dic["sfproid"],
                 pageNum = 1,
                 pageSize = 999999
             }, "func/func/func_mode/find_funcModeByPage", (obj) =>
@@ -226,7 +226,7 @@ namespace Piko2
         /// </summary>
         private void uiSymbolButton4_Click(object sender, EventArgs e)
         {
-            if (listSource.Current is null || listSource.Current is null) return;
+            if (listSource.Current is null) return;
 
             PostKnocksFlag(1);
         }
@@ -237,7 +237,7 @@ namespace Piko2
         {
             // The guard only needs some current row. The body takes nothing from that row:
             // funcModeId is uiTextBox1.Text, with uploadMode "knocks" and status 0.
-            if (listSource.Current is null || listSource.Current is null) return;
+            if (listSource.Current is null) return;
 
             PostKnocksFlag(0);
         }
@@ -286,7 +286,7 @@ namespace Piko2
         /// </summary>
         private void uiSymbolButton2_Click(object sender, EventArgs e)
         {
-            if (websocketSource.Current is null || websocketSource.Current is null) return;
+            if (websocketSource.Current is null) return;
 
             // Only the exact cell text 是 gives "1"; any other value gives "0". The status goes out
             // as a JSON string here, while the reset handlers send the number 0.
@@ -330,7 +330,7 @@ namespace Piko2
         private void uiSymbolButton1_Click(object sender, EventArgs e)
         {
             // Same request as the read button, but always with status 0.
-            if (websocketSource.Current is null || websocketSource.Current is null) return;
+            if (websocketSource.Current is null) return;
 
             CodeStateService.AsyncPost(new
             {
@@ -373,8 +373,7 @@ namespace Piko2
         private void uiSymbolButton5_Click(object sender, EventArgs e)
         {
             // Modal with this form as owner; the handler blocks until the dialog closes.
-            KrPorter1 form11 = new KrPorter1();
-            form11.ShowDialog(this);
+            new KrPorter1().ShowDialog(this);
         }
 
 
@@ -401,11 +400,9 @@ namespace Piko2
                             // filter. For example, 5 items with 2 running and the filter on 启动
                             // show "共5条" over 2 rows.
                             uiLabel9.Text = "连接进程  共" + obj["data"].Count() + "条";
-                            int index = 0;
                             foreach (JObject item in obj["data"])
                             {
                                 Console.WriteLine(item);
-                                index++;
 
                                 string state = "";
                                 // Order matters: zero listeners wins over run. currListeners 0
@@ -531,11 +528,9 @@ namespace Piko2
                             // replies never interleave rows. The last reply to arrive wins.
                             listSource.Clear();
                             uiLabel9.Text = "连接进程  共" + obj["data"].Count() + "条";
-                            int index = 0;
                             foreach (JObject item in obj["data"])
                             {
                                 Console.WriteLine(item);
-                                index++;
 
                                 string state = "";
                                 if (item["currListeners"].ToString() == "0")
