@@ -138,11 +138,11 @@ public partial class Wrapper : Form
     using (FileStream inputStream = File.OpenRead(path))
     using (RulesPrototypeExporter crc = new RulesPrototypeExporter())
     {
-      byte[] hashBytes = crc.ComputeHash((Stream) inputStream);
+      byte[] hashBytes = crc.ComputeHash(inputStream);
       uint crc32 = (uint) (hashBytes[0] << 24 | hashBytes[1] << 16 | hashBytes[2] << 8 | hashBytes[3]);
       // Lowercase hex without leading zeros, e.g. 0x0000ABCD gives "abcd", so a listed checksum
       // must use the same form to match.
-      return Convert.ToString((long) crc32, 16);
+      return Convert.ToString(crc32, 16);
     }
   }
 
@@ -187,10 +187,10 @@ public partial class Wrapper : Form
   public class RulesPrototypeExporter : HashAlgorithm
   {
     /// <summary>
-    /// 0xEDB88320, the bit-reflected CRC-32 polynomial; it pairs with the right shifts below, so
-    /// each byte is processed low bit first.
+    /// The bit-reflected CRC-32 polynomial; it pairs with the right shifts below, so each byte is
+    /// processed low bit first.
     /// </summary>
-    private const uint Polynomial = 3988292384;
+    private const uint Polynomial = 0xEDB88320;
     private readonly uint[] table;
     private uint hash;
 
