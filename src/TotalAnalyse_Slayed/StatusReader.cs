@@ -66,8 +66,7 @@ namespace TotalAnalyse_Slayed
             {
                 // The SSL_ctrl result is passed back unchanged. OpenSSL returns 1 when the name
                 // was set.
-                var status = SSL_ctrl(ssl, SSL_CTRL_SET_TLSEXT_HOSTNAME, 0L, hostname);
-                return status;
+                return SSL_ctrl(ssl, SSL_CTRL_SET_TLSEXT_HOSTNAME, 0L, hostname);
             }
             return 0;
         }
@@ -80,13 +79,11 @@ namespace TotalAnalyse_Slayed
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int SafeSslWrite(IntPtr ssl, byte[] buffer, int count)
         {
-            int n;
             // Only writes take the lock. SSL_read calls elsewhere run without it.
             lock (lock_)
             {
-                n = SSL_write(ssl, buffer, count);
+                return SSL_write(ssl, buffer, count);
             }
-            return n;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
